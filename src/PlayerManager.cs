@@ -128,33 +128,33 @@ public class PlayerManager : MonoBehaviour {
 			Mutate();
 
 			Ptlayer1.SendMessage("PlayerB", Player1behaviorList);
-			// Every player gets the same condition list, the one from the best player, while each
-			// gets its own mutated behavior list.
-			Ptlayer1.SendMessage("PlayerC", BestPlayerCondtion);
+			// Every player gets its own copy of the best player's condition list, beside its own
+			// mutated behavior list, so that the keys one player records stay its own.
+			Ptlayer1.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 			Ptlayer2.SendMessage("PlayerB", Player2behaviorList);
-			Ptlayer2.SendMessage("PlayerC", BestPlayerCondtion);
+			Ptlayer2.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 			Ptlayer3.SendMessage("PlayerB", Player3behaviorList);
-			Ptlayer3.SendMessage("PlayerC", BestPlayerCondtion);
+			Ptlayer3.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 			Ptlayer4.SendMessage("PlayerB", Player4behaviorList);
-			Ptlayer4.SendMessage("PlayerC", BestPlayerCondtion);
+			Ptlayer4.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 			Ptlayer5.SendMessage("PlayerB", Player5behaviorList);
-			Ptlayer5.SendMessage("PlayerC", BestPlayerCondtion);
+			Ptlayer5.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 			Ptlayer6.SendMessage("PlayerB", Player6behaviorList);
-			Ptlayer6.SendMessage("PlayerC", BestPlayerCondtion);
+			Ptlayer6.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 			Ptlayer7.SendMessage("PlayerB", Player7behaviorList);
-			Ptlayer7.SendMessage("PlayerC", BestPlayerCondtion);
+			Ptlayer7.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 			Ptlayer8.SendMessage("PlayerB", Player8behaviorList);
-			Ptlayer8.SendMessage("PlayerC", BestPlayerCondtion);
+			Ptlayer8.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 			Ptlayer9.SendMessage("PlayerB", Player9behaviorList);
-			Ptlayer9.SendMessage("PlayerC", BestPlayerCondtion);
+			Ptlayer9.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 
 			// Refreshes the camera's cached player array so keys 1-9 point at the new objects.
@@ -200,8 +200,7 @@ public class PlayerManager : MonoBehaviour {
 			// The parent's own list is overwritten last; an earlier overwrite would make later
 			// children copy an already mutated list.
 			Player1behaviorList = RealMutate (Player1behaviorList, PlayerCurretDeath1, PlayerPreviousDeath1);
-			// Assigns a reference, so the best player's condition list object is shared rather
-			// than copied.
+			// Assigns a reference; Update hands each new player a copy of it.
 			BestPlayerCondtion = Player1condtionList;
 
 		} else if (idx == 1) {

@@ -151,14 +151,14 @@ namespace UnityEngine
         static void Report(List<Collider2D> colliders)
         {
             Dictionary<(Collider2D, Collider2D), bool> now = new Dictionary<(Collider2D, Collider2D), bool>();
+            Bounds[] boxes = colliders.ConvertAll(c => c.bounds).ToArray();
+            Rigidbody2D[] bodies = colliders.ConvertAll(c => c.attachedRigidbody).ToArray();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D ba = a.attachedRigidbody, bb = b.attachedRigidbody;
-                    if ((ba == null && bb == null) || ba == bb) continue;
-                    if (Overlap(a.bounds, b.bounds, 0) >= -contactGap && Overlap(a.bounds, b.bounds, 1) >= -contactGap)
-                        now[(a, b)] = a.isTrigger || b.isTrigger;
+                    if ((bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j]) continue;
+                    if (Overlap(boxes[i], boxes[j], 0) >= -contactGap && Overlap(boxes[i], boxes[j], 1) >= -contactGap)
+                        now[(colliders[i], colliders[j])] = colliders[i].isTrigger || colliders[j].isTrigger;
                 }
             foreach (KeyValuePair<(Collider2D, Collider2D), bool> pair in now)
                 Dispatch(pair.Key.Item1, pair.Key.Item2, pair.Value, contacts.ContainsKey(pair.Key) ? "Stay" : "Enter");
