@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -33,4 +34,14 @@ static class Play
     }
 
     public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+    /// <summary>A script's own field, private ones included.</summary>
+    public static T Get<T>(object script, string field) { return (T)script.GetType().GetField(field, Members).GetValue(script); }
+
+    public static void Set(object script, string field, object value) { script.GetType().GetField(field, Members).SetValue(script, value); }
+
+    /// <summary>A script's own method, private ones included.</summary>
+    public static object Call(object script, string method, params object[] args) { return script.GetType().GetMethod(method, Members).Invoke(script, args); }
 }
