@@ -15,6 +15,7 @@ public static class Scenes
     {
         EngineHost.RegisterScene(0, Menu);
         EngineHost.RegisterScene(1, Main);
+        EngineHost.RegisterScene(2, Shapes);
     }
 
     /// <summary>
@@ -47,6 +48,7 @@ public static class Scenes
         {
             case 0: return time + " " + MenuStatus();
             case 1: return time + " " + MainStatus();
+            case 2: return time + " " + ShapesStatus();
             default: return time;
         }
     }
@@ -175,6 +177,39 @@ public static class Scenes
             + " fallingBoxes=" + GameObject.FindGameObjectsWithTag("FallingKillBlock").Length
             + (background == null ? "" : " background=" + F(background.transform.position.x) + "/" + F(background.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").x))
             + " timeScale=" + F(Time.timeScale);
+    }
+
+    static element Shape(string name, Color color)
+    {
+        GameObject piece = new GameObject(name) { tag = "element" };
+        piece.AddComponent<SpriteRenderer>().color = color;
+        piece.AddComponent<Rigidbody2D>();
+        piece.AddComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.6f);
+        element e = piece.AddComponent<element>();
+        e.lineMat = Blank();
+        EngineHost.Prefab(piece);
+        return e;
+    }
+
+    /// <summary>The floor ends under the last triangle's neighbour, so that one falls past it.</summary>
+    static void Shapes()
+    {
+        Spawn_Manager spawner = new GameObject("Spawn_Manager").AddComponent<Spawn_Manager>();
+        spawner.SquPrefab = Shape("Square", Color.white);
+        spawner.TriPrefab = Shape("Triangle", new Color(0f, 1f, 0f, 1f));
+        spawner.CirPrefab = Shape("Circle", new Color(1f, 0f, 0f, 1f));
+        Box("Floor", "Untagged", 0.475f, -1f, 1.95f, 1f);
+        GameObject shot = new GameObject("Shootingparticle");
+        shot.transform.position = new Vector3(0f, 3f, 0f);
+        shot.AddComponent<Shootingparticle>();
+    }
+
+    static string ShapesStatus()
+    {
+        Shootingparticle shot = UnityEngine.Object.FindObjectOfType<Shootingparticle>();
+        return string.Join(" ", UnityEngine.Object.FindObjectsOfType<element>().Select(e =>
+                e.name + "=" + e.GetComponent<SpriteRenderer>().color + "/" + e.GetComponent<LineRenderer>().positionCount))
+            + " projectile=" + (shot == null ? "gone" : F(shot.transform.position.x));
     }
 
     static void Menu()
