@@ -14,7 +14,7 @@ public static class Scenes
     public static void Register()
     {
         EngineHost.RegisterScene(0, Menu);
-        EngineHost.RegisterScene(1, Main);
+        EngineHost.RegisterScene(1, MainGame);
         EngineHost.RegisterScene(2, Shapes);
     }
 
@@ -112,7 +112,7 @@ public static class Scenes
 
     static readonly Vector3 Start = new Vector3(-5f, 0.3f, 0f);
 
-    static void Main()
+    static void MainGame()
     {
         Box("StartPlatform", "Start", -5f, -0.7f, 8f, 1f);
         GameObject ledge = Box("Ledge", "KillBox", 0f, 0f, 4f, 1f);

@@ -34,8 +34,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return instanceId; }
 
-        public override string ToString() { return name; }
-
         public static void Destroy(Object obj) { EngineHost.Destroy(obj); }
 
         public static void DestroyObject(Object obj) { EngineHost.Destroy(obj); }
@@ -77,15 +75,12 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
 
         public bool activeInHierarchy
         {
             get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -158,8 +153,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
     }
 
     public class Transform : Component

@@ -79,7 +79,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const float gravity = -9.81f;
+        const float gravity = -9.81f;
         const float contactGap = 0.01f, slop = 1e-4f;
 
         // Pairs in contact after the last step, and whether the pair was a trigger contact.
@@ -126,22 +126,25 @@ namespace UnityEngine
                 if (body == null) continue;
                 Vector2 v = body.velocity;
                 v.y += gravity * body.gravityScale * dt;
-                List<Collider2D> solids = colliders.FindAll(c => !c.isTrigger && c.attachedRigidbody == body);
-                // Each axis moves on its own, and a wall pushes the body back out along that axis.
-                for (int axis = 0; axis < 2; axis++)
-                {
-                    float move = (axis == 0 ? v.x : v.y) * dt;
-                    go.transform.position += axis == 0 ? new Vector3(move, 0f, 0f) : new Vector3(0f, move, 0f);
-                    foreach (Collider2D own in solids)
-                        foreach (Collider2D wall in walls)
+                go.transform.position += (Vector3)(v * dt);
+                // A wall pushes the body out along the shallower axis and stops it along that axis.
+                foreach (Collider2D own in colliders.FindAll(c => !c.isTrigger && c.attachedRigidbody == body))
+                    foreach (Collider2D wall in walls)
+                    {
+                        Bounds a = own.bounds, b = wall.bounds;
+                        float ox = Overlap(a, b, 0), oy = Overlap(a, b, 1);
+                        if (ox <= slop || oy <= slop) continue;
+                        if (ox < oy)
                         {
-                            Bounds a = own.bounds, b = wall.bounds;
-                            if (Overlap(a, b, 0) <= slop || Overlap(a, b, 1) <= slop) continue;
-                            float push = Overlap(a, b, axis) * ((axis == 0 ? a.center.x - b.center.x : a.center.y - b.center.y) >= 0f ? 1f : -1f);
-                            go.transform.position += axis == 0 ? new Vector3(push, 0f, 0f) : new Vector3(0f, push, 0f);
-                            if (axis == 0) v.x = 0f; else v.y = 0f;
+                            go.transform.position += new Vector3(a.center.x >= b.center.x ? ox : -ox, 0f, 0f);
+                            v.x = 0f;
                         }
-                }
+                        else
+                        {
+                            go.transform.position += new Vector3(0f, a.center.y >= b.center.y ? oy : -oy, 0f);
+                            v.y = 0f;
+                        }
+                    }
                 body.velocity = v;
             }
             Report(colliders);

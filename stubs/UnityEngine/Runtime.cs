@@ -13,7 +13,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode { None, Space, Escape, R, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9 }
+    public enum KeyCode { Space, Escape, R, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9 }
 
     /// <summary>A key that the host presses is down in one frame and up in the next.</summary>
     public static class Input
@@ -22,7 +22,6 @@ namespace UnityEngine
 
         internal static void Clear() { down = up = null; }
 
-        public static bool GetKeyDown(KeyCode key) { return down == key; }
         public static bool GetKey(KeyCode key) { return down == key; }
         public static bool GetKeyUp(KeyCode key) { return up == key; }
         public static bool anyKeyDown { get { return down.HasValue; } }
@@ -48,9 +47,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -66,9 +63,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class TooltipAttribute : Attribute
     {
-        public readonly string tooltip;
-
-        public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+        public TooltipAttribute(string tooltip) { }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
