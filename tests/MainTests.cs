@@ -223,12 +223,16 @@ public class MainTests
         Assert.Equal(Runners()[0].transform.position.x, camera.position.x);
     }
 
-    static float[,,] EmptyWorld(CA grid)
+    /// <summary>The main scene after its first frame, with its Life grid emptied and no background radiation.</summary>
+    static (CA grid, float[,,] world) EmptyGrid()
     {
+        Play.Scene(1);
+        Play.Type("1");
+        CA grid = Play.Find<CA>();
         grid.bg_rad_prob = 0f;
         float[,,] world = new float[grid.width, grid.height, 2];
         Play.Set(grid, "world", world);
-        return world;
+        return (grid, world);
     }
 
     static int[] LiveCells(CA grid)
@@ -240,10 +244,7 @@ public class MainTests
     [Fact]
     public void LifeGridStepsEveryFrameByItsRules()
     {
-        Play.Scene(1);
-        Play.Type("1");
-        CA grid = Play.Find<CA>();
-        float[,,] world = EmptyWorld(grid);
+        (CA grid, float[,,] world) = EmptyGrid();
         world[10, 10, 0] = world[11, 10, 0] = world[12, 10, 0] = 1f;
         Play.Type("1");
         Assert.Equal(new[] { 10 * 100 + 10, 11 * 100 + 10, 12 * 100 + 10 }, LiveCells(grid));
@@ -254,10 +255,7 @@ public class MainTests
     [Fact]
     public void NeighboursWrapAcrossTheEdgesAndDeathsShiftTheirWeights()
     {
-        Play.Scene(1);
-        Play.Type("1");
-        CA grid = Play.Find<CA>();
-        float[,,] world = EmptyWorld(grid);
+        (CA grid, float[,,] world) = EmptyGrid();
         world[99, 0, 0] = world[99, 99, 0] = world[0, 99, 0] = 1f;
         Assert.Equal(3f, Play.Call(grid, "neighbors", 0, 0));
         grid.player_death(7);
@@ -279,12 +277,8 @@ public class MainTests
     [Fact]
     public void CrowdedDeathsAndSpaceDropKillBoxesThatRemoveTheLedgeTheyPass()
     {
-        Play.Scene(1);
-        Play.Type("1");
-        CA grid = Play.Find<CA>();
-        fallingKillBoxes boxes = Play.Find<fallingKillBoxes>();
-        boxes.fallingKillProb = 1f;
-        float[,,] world = EmptyWorld(grid);
+        float[,,] world = EmptyGrid().world;
+        Play.Find<fallingKillBoxes>().fallingKillProb = 1f;
         foreach ((int x, int y) in new[] { (25, 50), (24, 51), (25, 51), (26, 51), (24, 49), (25, 49), (26, 49) }) world[x, y, 0] = 1f;
         Play.Type("1");
         Assert.Equal(new[] { 15f }, GameObject.FindGameObjectsWithTag("FallingKillBlock").Select(b => b.transform.position.x));
