@@ -270,9 +270,12 @@ namespace UnityEngine
             ParameterInfo[] ps = m.GetParameters();
             object[] args = ps.Length == 0 ? null : new object[] { Convert(value, ps[0].ParameterType) };
             try { m.Invoke(b, args); }
-            catch (TargetInvocationException e) { Debug.Log(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+            catch (TargetInvocationException e) { LogException(e.InnerException); }
             return true;
         }
+
+        // A script's exception is printed with its type and message, and play goes on.
+        static void LogException(Exception e) { Debug.Log(e.GetType().Name + ": " + e.Message); }
 
         static object Convert(object value, Type type)
         {
@@ -299,7 +302,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Debug.Log(e.GetType().Name + ": " + e.Message);
+                LogException(e);
                 b.routines.Remove(r);
                 return;
             }
