@@ -30,9 +30,8 @@ public  float threshold; //x movement is lesser than this to kill
 
       if (transform.position.x - lastCheckPos.x < threshold)
       { //Stuck!!!
-        gameObject.transform.position = gameObject.GetComponent<UnityStandardAssets._2D.Restarter>().homePosition;
-        // The position is reset first, so playerDeath reads the home x.
         gameObject.SendMessage("playerDeath", 3);
+        gameObject.transform.position = gameObject.GetComponent<UnityStandardAssets._2D.Restarter>().homePosition;
         resetVal();
       }
 

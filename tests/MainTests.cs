@@ -89,6 +89,7 @@ public class MainTests
         Player2 hit = Play.Find<Player2>();
         Player3 winner = Play.Find<Player3>();
         fallen.transform.position = Tagged("Fallen").GetComponent<Collider2D>().bounds.center;
+        float fallenX = fallen.transform.position.x;
         hit.transform.position = new Vector3(-8f, 0.3f, 0f);
         Object.Instantiate(Play.Find<fallingKillBoxes>().killBox, hit.transform.position, Quaternion.identity);
         Touch(winner, Tagged("Goal"));
@@ -102,7 +103,7 @@ public class MainTests
         Assert.Same(Play.Get<List<string>>(fallen, "condtionList"), Play.Get<List<string>>(manager, "Player1condtionList"));
         Assert.Same(Play.Get<List<string>>(winner, "behaviorList"), Play.Get<List<string>>(manager, "Player3behaviorList"));
         double[] distance = Play.Get<double[]>(manager, "distance");
-        Assert.Equal(0.0, distance[0]);
+        Assert.InRange(distance[0], fallenX + 4.8f, fallenX + 5.2f);
         Assert.InRange(distance[2], goalX + 4.8f, goalX + 5.2f);
         Assert.Equal(3, grid.dead_player_count);
         Assert.Equal(new[] { 0, 0, 1, 1, 1, 1, 1, 1, 0 }, grid.player_states);
@@ -117,9 +118,11 @@ public class MainTests
         Player4 stuck = Play.Find<Player4>();
         Play.Type("400");
         Assert.NotNull(stuck);
+        float stuckX = stuck.transform.position.x;
         Play.Type("180");
         Assert.True(stuck == null);
         Assert.Equal(3, Play.Get<int>(stuck, "deathWay"));
+        Assert.InRange(Play.Get<double[]>(Play.Find<PlayerManager>(), "distance")[3], stuckX + 4.9f, stuckX + 5.1f);
 
         Object.Instantiate(Play.Find<spawn>().spawnObjects[0], new Vector3(100f, 0f, 0f), Quaternion.identity);
         GameObject goal = Object.Instantiate(Play.Find<spawn>().endPoint, new Vector3(200f, 0f, 0f), Quaternion.identity);
@@ -134,16 +137,21 @@ public class MainTests
         Assert.Equal(0, spawn.Instance.GoalCount);
     }
 
-    [Fact]
-    public void NineDeathsBringNineNewRunnersBredFromTheFurthestOnARegeneratedLevel()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void NineDeathsBringNineNewRunnersBredFromTheFurthest(bool goalReached)
     {
         Play.Scene(1);
         Play.Type("50");
         string gene = spawn.Instance.environmentGene;
+        Bounds fallen = Tagged("Fallen").GetComponent<Collider2D>().bounds;
+        GameObject[] runners = Runners();
+        for (int i = 0; i < runners.Length; i++)
+            runners[i].transform.position = new Vector3(-4f + (i * 5) % 9, fallen.center.y, 0f);
         Player3 winner = Play.Find<Player3>();
-        Touch(winner, Tagged("Goal"));
-        foreach (GameObject runner in Runners())
-            if (runner != winner.gameObject) runner.transform.position = Tagged("Fallen").GetComponent<Collider2D>().bounds.center;
+        if (goalReached) Touch(winner, Tagged("Goal"));
+        else winner.transform.position = new Vector3(6f, fallen.center.y, 0f);
         List<string> keys = Play.Get<List<string>>(winner, "condtionList");
         List<string> moves = Play.Get<List<string>>(winner, "behaviorList");
         int current = Play.Get<int>(winner, "current_death_index"), previous = Play.Get<int>(winner, "previous_death_index");
@@ -154,7 +162,7 @@ public class MainTests
         Assert.Equal(9, next.Length);
         Assert.All(next, r => Assert.Equal(new Vector3(-5f, 0.3f, 0f), r.transform.position));
         Assert.Equal(0, spawn.Instance.GoalCount);
-        Assert.NotEqual(gene, spawn.Instance.environmentGene);
+        Assert.Equal(goalReached, gene != spawn.Instance.environmentGene);
         List<string>[] nextKeys = next.Select(r => Play.Get<List<string>>(Brain(r), "condtionList")).ToArray();
         Assert.All(nextKeys, k => Assert.Equal(keys, k));
         Assert.Equal(9, nextKeys.Distinct().Count());

@@ -19,18 +19,18 @@ namespace UnityStandardAssets._2D
 				gameObject.SendMessage ("resetVal");
 				break;
 			case "Fallen":
-				gameObject.transform.position = homePosition;
 				gameObject.SendMessage ("playerDeath", 1);
+				gameObject.transform.position = homePosition;
 				gameObject.SendMessage ("resetVal");
 				break;
 			case "KillBlock":
-				gameObject.transform.position = homePosition;
 				gameObject.SendMessage ("playerDeath", 2);
+				gameObject.transform.position = homePosition;
 				gameObject.SendMessage ("resetVal");
 				break;
 			case "FallingKillBlock":
-				gameObject.transform.position = homePosition;
 				gameObject.SendMessage ("playerDeath", 2);
+				gameObject.transform.position = homePosition;
 				gameObject.SendMessage ("resetVal");
 				break;
 			}
