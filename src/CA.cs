@@ -72,7 +72,7 @@ public class CA : MonoBehaviour {
         if (world[i,j,1] == 1 ||  (world[i,j,1] == 0 && world[i,j,0] == 1)  )
         {
           world[i,j,0] = 1;
-          tempArray[i *height + j] = WHITE;
+          tempArray[j * width + i] = WHITE;
         }
         if (world[i,j,1] == -1 )
         {
@@ -195,10 +195,10 @@ public class CA : MonoBehaviour {
 		{
 			prev_player_states[id] = 1;
 			int available_neighbour = id + 1;
-			// The search wraps within 0..7, e.g. id 7 starts at index 0.
-			available_neighbour =(int)Mathf.Repeat((float)available_neighbour,8.0f);
-			// Skips dead directions until a live one is found.
-			for (; player_states[available_neighbour] == 0;available_neighbour++, available_neighbour =(int)Mathf.Repeat((float)available_neighbour,8.0f)) 
+			// The search wraps within 0..8, e.g. id 8 starts at index 0.
+			available_neighbour =(int)Mathf.Repeat((float)available_neighbour,9.0f);
+			// Skips dead directions and C, which never counts, until a live one is found.
+			for (; player_states[available_neighbour] == 0 || available_neighbour == (int)Direction.C;available_neighbour++, available_neighbour =(int)Mathf.Repeat((float)available_neighbour,9.0f)) 
 			{
 			}
 			dir_weights[available_neighbour] += 1;

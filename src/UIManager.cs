@@ -27,7 +27,8 @@ public class UIManager : MonoBehaviour {
       activeGui = false;
         activeAbout = false;
         activeControls = false;
-        StartCoroutine(FadeMusic(fadeTime, Fade.In));
+        fade = FadeMusic(fadeTime, Fade.In);
+        StartCoroutine(fade);
         tScale = 1;
     }
 	
@@ -69,9 +70,10 @@ public class UIManager : MonoBehaviour {
 
     public void goToMainScene()
     {
-        // Restores normal time first; at scale 0 Time.deltaTime is 0 and the fade would never
-        // advance.
+        // Restores normal time first and leaves the pause, so the next Update keeps it; at scale 0
+        // Time.deltaTime is 0 and the fade would never advance.
         Time.timeScale = 1;
+        activeGui = false;
         if (fade != null) { StopCoroutine(fade); }
         fade = FadeToNewScene(fadeTime, Fade.Out);
         StartCoroutine(fade);

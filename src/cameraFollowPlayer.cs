@@ -69,9 +69,9 @@ public class cameraFollowPlayer : MonoBehaviour {
 			}
 		}
 
-		// An index past the array's length throws; a destroyed player compares equal to null and
+		// An index past the array's length or a destroyed player, which compares equal to null,
 		// falls through to any other tagged player.
-		if (players [playerIndex] != null) {
+		if (playerIndex < players.Length && players [playerIndex] != null) {
 			current = players [playerIndex].transform.position - (Vector3.forward*5);
 
 		

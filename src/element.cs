@@ -39,7 +39,7 @@ public class element : MonoBehaviour {
 
 		//AddComponent the joints. So many joints...
 		spring = gameObject.AddComponent<SpringJoint2D>();
-		// Off until the first collision, so a lone piece moves freely.
+		// Off until the first piece touches it, so a lone piece moves freely.
 		spring.enabled = false;
 
 	}
@@ -61,10 +61,9 @@ public class element : MonoBehaviour {
 
 		Collider2D CollWith = coll.collider;
 
-		spring.enabled = true;
-		spring.enableCollision = true;
-
 		if (CollWith.tag == "element") {
+			spring.enabled = true;
+			spring.enableCollision = true;
 			coll_list.Add (CollWith);
 			connections += 1;
 			
@@ -117,6 +116,11 @@ public class element : MonoBehaviour {
 			{
 				spring.enabled = false;
 				spring.connectedBody = null;
+			}
+			else
+			{
+				// Holds on to the latest contact still touching.
+				spring.connectedBody = coll_list[coll_list.Count - 1].GetComponent<Rigidbody2D>();
 			}
 		}
 	}

@@ -77,7 +77,7 @@ public class spawn : MonoBehaviour {
 
 		string s = string.Empty;
 		for(int i = 0; i < charCount; i++) {
-			int r = Mathf.FloorToInt(Random.Range(0f, alphabet.Length));
+			int r = Random.Range(0, alphabet.Length);
 			s += alphabet[r];
 		}
 		return s;

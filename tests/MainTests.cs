@@ -229,6 +229,11 @@ public class MainTests
         Object.Destroy(third);
         Play.Type("2");
         Assert.Equal(Runners()[0].transform.position.x, camera.position.x);
+
+        Play.Scene(1);
+        foreach (GameObject runner in Runners().Skip(1)) Object.Destroy(runner);
+        Play.Type("10");
+        Assert.Equal(Runners().Single().transform.position.x, Play.Find<cameraFollowPlayer>().transform.position.x);
     }
 
     /// <summary>The main scene after its first frame, with its Life grid emptied and no background radiation.</summary>
@@ -255,9 +260,9 @@ public class MainTests
         (CA grid, float[,,] world) = EmptyGrid();
         world[10, 10, 0] = world[11, 10, 0] = world[12, 10, 0] = 1f;
         Play.Type("1");
-        Assert.Equal(new[] { 10 * 100 + 10, 11 * 100 + 10, 12 * 100 + 10 }, LiveCells(grid));
+        Assert.Equal(new[] { 10 * 100 + 10, 10 * 100 + 11, 10 * 100 + 12 }, LiveCells(grid));
         Play.Type("1");
-        Assert.Equal(new[] { 11 * 100 + 9, 11 * 100 + 10, 11 * 100 + 11 }, LiveCells(grid));
+        Assert.Equal(new[] { 9 * 100 + 11, 10 * 100 + 11, 11 * 100 + 11 }, LiveCells(grid));
     }
 
     [Fact]
@@ -270,9 +275,11 @@ public class MainTests
         Assert.Equal(new[] { 1f, 1f, 1f, 1f, 1f, 1f, 0f, 2f, 1f }, grid.dir_weights);
         Assert.Equal(3f, Play.Call(grid, "neighbors", 0, 0));
         grid.player_death(8);
-        Assert.Equal(new[] { 2f, 1f, 1f, 1f, 1f, 1f, 0f, 1f, 1f }, grid.dir_weights);
+        Assert.Equal(new[] { 1f, 1f, 1f, 1f, 1f, 1f, 0f, 1f, 2f }, grid.dir_weights);
         Assert.Equal(1f, Play.Call(grid, "neighbors", 0, 0));
-        foreach (int id in new[] { 1, 2, 3, 4, 5, 6 }) grid.player_death(id);
+        grid.player_death(4);
+        Assert.Equal(new[] { 1f, 1f, 1f, 0f, 1f, 2f, 0f, 1f, 2f }, grid.dir_weights);
+        foreach (int id in new[] { 1, 2, 3, 5, 6 }) grid.player_death(id);
         Assert.Equal(8, grid.dead_player_count);
         grid.player_death(9);
         Assert.Equal(0, grid.dead_player_count);

@@ -68,11 +68,15 @@ public class MenuTests
         Assert.Equal((-20f, -5f), (music, sfx));
     }
 
-    [Fact]
-    public void GoToMainSceneFadesOutThenLoadsSceneOneWithAnEventSystem()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void GoToMainSceneFadesOutThenLoadsSceneOneWithAnEventSystem(bool paused)
     {
         Play.Scene(0);
-        Play.Type("200", "click UIManager goToMainScene", "100");
+        Play.Type("200");
+        if (paused) Play.Type("Space", "1");
+        Play.Type("click UIManager goToMainScene", "100");
         Assert.InRange(Volume(), 0.45f, 0.55f);
         Assert.InRange(UI().rend.material.color.a, 0.45f, 0.55f);
         Play.Type("98");

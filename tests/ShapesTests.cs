@@ -47,6 +47,32 @@ public class ShapesTests
     }
 
     [Fact]
+    public void TheSpringHoldsOnlyToPiecesStillTouching()
+    {
+        Play.Scene(2);
+        Play.Type("10");
+        element first = Pieces()[0];
+        SpringJoint2D spring = first.GetComponent<SpringJoint2D>();
+        Rigidbody2D earlier = spring.connectedBody;
+        GameObject stranger = Object.Instantiate(Play.Find<Spawn_Manager>().SquPrefab, first.transform.position, Quaternion.identity).gameObject;
+        stranger.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        Play.Type("1");
+        Assert.Same(stranger.GetComponent<Rigidbody2D>(), spring.connectedBody);
+        stranger.transform.position = new Vector3(50f, 50f, 0f);
+        Play.Type("1");
+        Assert.True(spring.enabled);
+        Assert.Same(earlier, spring.connectedBody);
+
+        GameObject ground = new GameObject("Ground");
+        ground.transform.position = new Vector3(50f, 49f, 0f);
+        ground.AddComponent<BoxCollider2D>().size = new Vector2(4f, 1f);
+        stranger.GetComponent<Rigidbody2D>().gravityScale = 1f;
+        Play.Type("20");
+        Assert.Equal(0, Play.Get<int>(stranger.GetComponent<element>(), "connections"));
+        Assert.False(stranger.GetComponent<SpringJoint2D>().enabled);
+    }
+
+    [Fact]
     public void APieceThatWasNeverRecordedLeavesTheCountAsItIs()
     {
         Play.Scene(2);
