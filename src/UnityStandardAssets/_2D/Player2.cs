@@ -76,10 +76,10 @@ namespace UnityStandardAssets._2D
         /// </summary>
         void Update()
 		{
-            string a = string.Empty;
-            string b = string.Empty;
-            string c = string.Empty;
-            string d = string.Empty;
+            string left = string.Empty;
+            string left_up = string.Empty;
+            string right = string.Empty;
+            string right_up = string.Empty;
             // Circle centres sit 2.4 below and 1.5 above the runner, then the same pair 6 units
             // ahead; with r = 3 the circles overlap, so one collider can add a letter to several
             // parts.
@@ -87,22 +87,22 @@ namespace UnityStandardAssets._2D
             for (int i = 0; i < hitinfo.Length; i++) {
 
                 if (hitinfo[i].tag == "KillBox") {
-                    a = a + "k";
+                    left = left + "k";
                 }
                 else if(hitinfo[i].tag == "RampUp") {
-                    a = a + "R";
+                    left = left + "R";
                 }
                 else if (hitinfo[i].tag == "MovingPlatform")
                 {
-                    a = a + "M";
+                    left = left + "M";
                 }
                 else if (hitinfo[i].tag == "Goal")
                 {
-                    a = a + "g";
+                    left = left + "g";
                 }
                 else if (hitinfo[i].tag == "Start")
                 {
-                    a = a + "s";
+                    left = left + "s";
                 }
             }
             hitinfo = Physics2D.OverlapCircleAll(this.gameObject.transform.position + new Vector3(0, 1.5f, 0), r);
@@ -111,23 +111,23 @@ namespace UnityStandardAssets._2D
 
                 if (hitinfo[i].tag == "KillBox")
                 {
-                    b = b + "k";
+                    left_up = left_up + "k";
                 }
                 else if (hitinfo[i].tag == "RampUp")
                 {
-                    b = b + "R";
+                    left_up = left_up + "R";
                 }
                 else if (hitinfo[i].tag == "MovingPlatform")
                 {
-                    b = b + "M";
+                    left_up = left_up + "M";
                 }
                 else if (hitinfo[i].tag == "Goal")
                 {
-                    b = b + "g";
+                    left_up = left_up + "g";
                 }
                 else if(hitinfo[i].tag == "Start")
                 {
-                    b = b + "s";
+                    left_up = left_up + "s";
                 }
             }
 
@@ -137,23 +137,23 @@ namespace UnityStandardAssets._2D
 
                 if (hitinfo[i].tag == "KillBox")
                 {
-                    c = c + "k";
+                    right = right + "k";
                 }
                 else if (hitinfo[i].tag == "RampUp")
                 {
-                    c = c + "R";
+                    right = right + "R";
                 }
                 else if (hitinfo[i].tag == "MovingPlatform")
                 {
-                    c = c + "M";
+                    right = right + "M";
                 }
                 else if (hitinfo[i].tag == "Goal")
                 {
-                    c = c + "g";
+                    right = right + "g";
                 }
                 else if (hitinfo[i].tag == "Start")
                 {
-                    c = c + "s";
+                    right = right + "s";
                 }
             }
             hitinfo = Physics2D.OverlapCircleAll(this.gameObject.transform.position + new Vector3(6f, 1.5f, 0), r);
@@ -162,30 +162,30 @@ namespace UnityStandardAssets._2D
 
                 if (hitinfo[i].tag == "KillBox")
                 {
-                    d = d + "k";
+                    right_up = right_up + "k";
                 }
                 else if (hitinfo[i].tag == "RampUp")
                 {
-                    d = d + "R";
+                    right_up = right_up + "R";
                 }
                 else if (hitinfo[i].tag == "MovingPlatform")
                 {
-                    d = d + "M";
+                    right_up = right_up + "M";
                 }
                 else if (hitinfo[i].tag == "Goal")
                 {
-                    d = d + "g";
+                    right_up = right_up + "g";
                 }
                 else if (hitinfo[i].tag == "Start")
                 {
-                    d = d + "s";
+                    right_up = right_up + "s";
                 }
             }
 
             
             // Letter order follows the order OverlapCircleAll returns the colliders, so the same
             // objects listed in another order make a different key and get their own gene.
-            currentcondtion = a+b+c+d;
+            currentcondtion = left+left_up+right+right_up;
             // Both indexes are taken before this frame adds a new key, so a surrounding first seen
             // this frame reports -1.
             current_death_index = condtionList.IndexOf(currentcondtion);

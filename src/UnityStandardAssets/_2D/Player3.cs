@@ -61,32 +61,32 @@ namespace UnityStandardAssets._2D
 
         void Update()
 		{
-            string a = string.Empty;
-            string b = string.Empty;
-            string c = string.Empty;
-            string d = string.Empty;
+            string left = string.Empty;
+            string left_up = string.Empty;
+            string right = string.Empty;
+            string right_up = string.Empty;
             // Four circles of radius 3, at 2.4 below and 1.5 above, here and 6 units ahead, give
             // one letter per tagged collider; untagged ones add nothing, so an empty key is valid.
             Collider2D[] hitinfo = Physics2D.OverlapCircleAll(this.gameObject.transform.position + new Vector3(0,-2.4f,0), r);
             for (int i = 0; i < hitinfo.Length; i++) {
 
                 if (hitinfo[i].tag == "KillBox") {
-                    a = a + "k";
+                    left = left + "k";
                 }
                 else if(hitinfo[i].tag == "RampUp") {
-                    a = a + "R";
+                    left = left + "R";
                 }
                 else if (hitinfo[i].tag == "MovingPlatform")
                 {
-                    a = a + "M";
+                    left = left + "M";
                 }
                 else if (hitinfo[i].tag == "Goal")
                 {
-                    a = a + "g";
+                    left = left + "g";
                 }
                 else if (hitinfo[i].tag == "Start")
                 {
-                    a = a + "s";
+                    left = left + "s";
                 }
             }
             hitinfo = Physics2D.OverlapCircleAll(this.gameObject.transform.position + new Vector3(0, 1.5f, 0), r);
@@ -95,23 +95,23 @@ namespace UnityStandardAssets._2D
 
                 if (hitinfo[i].tag == "KillBox")
                 {
-                    b = b + "k";
+                    left_up = left_up + "k";
                 }
                 else if (hitinfo[i].tag == "RampUp")
                 {
-                    b = b + "R";
+                    left_up = left_up + "R";
                 }
                 else if (hitinfo[i].tag == "MovingPlatform")
                 {
-                    b = b + "M";
+                    left_up = left_up + "M";
                 }
                 else if (hitinfo[i].tag == "Goal")
                 {
-                    b = b + "g";
+                    left_up = left_up + "g";
                 }
                 else if(hitinfo[i].tag == "Start")
                 {
-                    b = b + "s";
+                    left_up = left_up + "s";
                 }
             }
 
@@ -121,23 +121,23 @@ namespace UnityStandardAssets._2D
 
                 if (hitinfo[i].tag == "KillBox")
                 {
-                    c = c + "k";
+                    right = right + "k";
                 }
                 else if (hitinfo[i].tag == "RampUp")
                 {
-                    c = c + "R";
+                    right = right + "R";
                 }
                 else if (hitinfo[i].tag == "MovingPlatform")
                 {
-                    c = c + "M";
+                    right = right + "M";
                 }
                 else if (hitinfo[i].tag == "Goal")
                 {
-                    c = c + "g";
+                    right = right + "g";
                 }
                 else if (hitinfo[i].tag == "Start")
                 {
-                    c = c + "s";
+                    right = right + "s";
                 }
             }
             hitinfo = Physics2D.OverlapCircleAll(this.gameObject.transform.position + new Vector3(6f, 1.5f, 0), r);
@@ -146,30 +146,30 @@ namespace UnityStandardAssets._2D
 
                 if (hitinfo[i].tag == "KillBox")
                 {
-                    d = d + "k";
+                    right_up = right_up + "k";
                 }
                 else if (hitinfo[i].tag == "RampUp")
                 {
-                    d = d + "R";
+                    right_up = right_up + "R";
                 }
                 else if (hitinfo[i].tag == "MovingPlatform")
                 {
-                    d = d + "M";
+                    right_up = right_up + "M";
                 }
                 else if (hitinfo[i].tag == "Goal")
                 {
-                    d = d + "g";
+                    right_up = right_up + "g";
                 }
                 else if (hitinfo[i].tag == "Start")
                 {
-                    d = d + "s";
+                    right_up = right_up + "s";
                 }
             }
 
 
             // Letter order follows OverlapCircleAll's return order, so the same objects in another
             // order form a different key.
-            currentcondtion = a+b+c+d;
+            currentcondtion = left+left_up+right+right_up;
             // Taken before any add this frame, so a new surrounding reports -1.
             current_death_index = condtionList.IndexOf(currentcondtion);
             previous_death_index = condtionList.IndexOf(previous_condition);

@@ -61,13 +61,13 @@ namespace UnityStandardAssets._2D
 
         void Update()
         {
-            string temp = string.Empty;
-            string temp1 = string.Empty;
-            string temp2 = string.Empty;
-            string temp3 = string.Empty;
+            string left = string.Empty;
+            string left_up = string.Empty;
+            string right = string.Empty;
+            string right_up = string.Empty;
             // Four probes of radius r (3) are used: below the body (y -2.4), above it (y +1.5),
             // and the same two heights 6 units ahead. For example, a kill box under the ahead-low
-            // probe only yields "k" in temp2.
+            // probe only yields "k" in right.
             Collider2D[] colliders = Physics2D.OverlapCircleAll(gameObject.transform.position + new Vector3(0, -2.4F, 0), r);
             for (int i = 0; i < colliders.Length; i++)
             {
@@ -76,23 +76,23 @@ namespace UnityStandardAssets._2D
                 // differently ordered keys.
                 if (colliders[i].tag == "KillBox")
                 {
-                    temp += "k";
+                    left += "k";
                 }
                 else if (colliders[i].tag == "RampUp")
                 {
-                    temp += "R";
+                    left += "R";
                 }
                 else if (colliders[i].tag == "MovingPlatform")
                 {
-                    temp += "M";
+                    left += "M";
                 }
                 else if (colliders[i].tag == "Goal")
                 {
-                    temp += "g";
+                    left += "g";
                 }
                 else if (colliders[i].tag == "Start")
                 {
-                    temp += "s";
+                    left += "s";
                 }
             }
 
@@ -101,23 +101,23 @@ namespace UnityStandardAssets._2D
             {
                 if (colliders[i].tag == "KillBox")
                 {
-                    temp1 += "k";
+                    left_up += "k";
                 }
                 else if (colliders[i].tag == "RampUp")
                 {
-                    temp1 += "R";
+                    left_up += "R";
                 }
                 else if (colliders[i].tag == "MovingPlatform")
                 {
-                    temp1 += "M";
+                    left_up += "M";
                 }
                 else if (colliders[i].tag == "Goal")
                 {
-                    temp1 += "g";
+                    left_up += "g";
                 }
                 else if (colliders[i].tag == "Start")
                 {
-                    temp1 += "s";
+                    left_up += "s";
                 }
             }
 
@@ -126,23 +126,23 @@ namespace UnityStandardAssets._2D
             {
                 if (colliders[i].tag == "KillBox")
                 {
-                    temp2 += "k";
+                    right += "k";
                 }
                 else if (colliders[i].tag == "RampUp")
                 {
-                    temp2 += "R";
+                    right += "R";
                 }
                 else if (colliders[i].tag == "MovingPlatform")
                 {
-                    temp2 += "M";
+                    right += "M";
                 }
                 else if (colliders[i].tag == "Goal")
                 {
-                    temp2 += "g";
+                    right += "g";
                 }
                 else if (colliders[i].tag == "Start")
                 {
-                    temp2 += "s";
+                    right += "s";
                 }
             }
 
@@ -151,30 +151,30 @@ namespace UnityStandardAssets._2D
             {
                 if (colliders[i].tag == "KillBox")
                 {
-                    temp3 += "k";
+                    right_up += "k";
                 }
                 else if (colliders[i].tag == "RampUp")
                 {
-                    temp3 += "R";
+                    right_up += "R";
                 }
                 else if (colliders[i].tag == "MovingPlatform")
                 {
-                    temp3 += "M";
+                    right_up += "M";
                 }
                 else if (colliders[i].tag == "Goal")
                 {
-                    temp3 += "g";
+                    right_up += "g";
                 }
                 else if (colliders[i].tag == "Start")
                 {
-                    temp3 += "s";
+                    right_up += "s";
                 }
             }
 
 
             // The key is the four probe strings joined. It is empty when nothing tagged is near,
             // and the empty key is stored and looked up like any other.
-            currentcondtion = temp + temp1 + temp2 + temp3;
+            currentcondtion = left + left_up + right + right_up;
             // IndexOf gives -1 when the key has not been recorded. These two indices are what
             // playerDeath reports.
             current_death_index = condtionList.IndexOf(currentcondtion);

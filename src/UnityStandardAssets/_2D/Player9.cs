@@ -57,33 +57,33 @@ namespace UnityStandardAssets._2D
         // Update is called once per frame
         private void Update()
         {
-            string inCircle_top = string.Empty;
-            string inCircle_mid = string.Empty;
-            string inCircle_top_right = string.Empty;
-            string inCircle_mid_right = string.Empty;
+            string left = string.Empty;
+            string left_up = string.Empty;
+            string right = string.Empty;
+            string right_up = string.Empty;
             //check the circle coll around left bottom
             Collider2D[] hit = Physics2D.OverlapCircleAll(gameObject.transform.position + new Vector3(0, -2.4f, 0), r);
             for (int i = 0; i < hit.Length; i++)
             {
                 if (hit[i].tag == "KillBox")
                 {
-                    inCircle_top += "k";
+                    left += "k";
                 }
                 else if (hit[i].tag == "RampUp")
                 {
-                    inCircle_top += "R";
+                    left += "R";
                 }
                 else if (hit[i].tag == "MovingPlatform")
                 {
-                    inCircle_top += "M";
+                    left += "M";
                 }
                 else if (hit[i].tag == "Goal")
                 {
-                    inCircle_top += "g";
+                    left += "g";
                 }
                 else if (hit[i].tag == "Start")
                 {
-                    inCircle_top += "s";
+                    left += "s";
                 }
             }
 
@@ -93,23 +93,23 @@ namespace UnityStandardAssets._2D
             {
                 if (hit[i].tag == "KillBox")
                 {
-                    inCircle_mid += "k";
+                    left_up += "k";
                 }
                 else if (hit[i].tag == "RampUp")
                 {
-                    inCircle_mid += "R";
+                    left_up += "R";
                 }
                 else if (hit[i].tag == "MovingPlatform")
                 {
-                    inCircle_mid += "M";
+                    left_up += "M";
                 }
                 else if (hit[i].tag == "Goal")
                 {
-                    inCircle_mid += "g";
+                    left_up += "g";
                 }
                 else if (hit[i].tag == "Start")
                 {
-                    inCircle_mid += "s";
+                    left_up += "s";
                 }
             }
 
@@ -119,23 +119,23 @@ namespace UnityStandardAssets._2D
             {
                 if (hit[i].tag == "KillBox")
                 {
-                    inCircle_top_right += "k";
+                    right += "k";
                 }
                 else if (hit[i].tag == "RampUp")
                 {
-                    inCircle_top_right += "R";
+                    right += "R";
                 }
                 else if (hit[i].tag == "MovingPlatform")
                 {
-                    inCircle_top_right += "M";
+                    right += "M";
                 }
                 else if (hit[i].tag == "Goal")
                 {
-                    inCircle_top_right += "g";
+                    right += "g";
                 }
                 else if (hit[i].tag == "Start")
                 {
-                    inCircle_top_right += "s";
+                    right += "s";
                 }
             }
 
@@ -147,29 +147,29 @@ namespace UnityStandardAssets._2D
             {
                 if (hit[i].tag == "KillBox")
                 {
-                    inCircle_mid_right += "k";
+                    right_up += "k";
                 }
                 else if (hit[i].tag == "RampUp")
                 {
-                    inCircle_mid_right += "R";
+                    right_up += "R";
                 }
                 else if (hit[i].tag == "MovingPlatform")
                 {
-                    inCircle_mid_right += "M";
+                    right_up += "M";
                 }
                 else if (hit[i].tag == "Goal")
                 {
-                    inCircle_mid_right += "g";
+                    right_up += "g";
                 }
                 else if (hit[i].tag == "Start")
                 {
-                    inCircle_mid_right += "s";
+                    right_up += "s";
                 }
             }
 
             // Keys from four probes are concatenated without a separator, so different splits can
             // produce the same key; an empty key is a condition of its own.
-            currentcondtion = inCircle_top + inCircle_mid + inCircle_top_right + inCircle_mid_right;
+            currentcondtion = left + left_up + right + right_up;
             // Kept up to date each frame for the death report; -1 means the key has not been
             // stored yet.
             current_death_index = condtionList.IndexOf(currentcondtion);
