@@ -269,8 +269,7 @@ namespace UnityStandardAssets._2D
             else
             {
                 condtionList.Add(currentcondtion);
-                string tempbehaviorGene = generateRadomBehavior();
-                behaviorList.Add(tempbehaviorGene);
+                behaviorList.Add(generateRadomBehavior());
                 conditionIndex++;
             }
         }
@@ -298,8 +297,7 @@ namespace UnityStandardAssets._2D
                 // An unseen condition gets a fresh random gene, applied only on a later frame once
                 // the key is found.
                 condtionList.Add(currentcondtion);
-                string tempbehaviorGene = generateRadomBehavior();
-                behaviorList.Add(tempbehaviorGene);
+                behaviorList.Add(generateRadomBehavior());
                 conditionIndex++;
             }
         }

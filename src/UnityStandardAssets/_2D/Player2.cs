@@ -215,8 +215,7 @@ namespace UnityStandardAssets._2D
                     // A new surrounding is stored with a fresh random gene and acted on from the
                     // next frame, when the lookup finds it.
                     condtionList.Add(currentcondtion);
-                    String randomBeh = generateRadomBehavior();
-                    behaviorList.Add(randomBeh);
+                    behaviorList.Add(generateRadomBehavior());
                     conditionIndex++;
                 }
 
@@ -241,8 +240,7 @@ namespace UnityStandardAssets._2D
             else
             {
                 condtionList.Add(currentcondtion);
-                String randomBeh = generateRadomBehavior();
-                behaviorList.Add(randomBeh);
+                behaviorList.Add(generateRadomBehavior());
                 conditionIndex++;
             }
 

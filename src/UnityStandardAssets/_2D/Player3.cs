@@ -193,8 +193,7 @@ namespace UnityStandardAssets._2D
                 else
                 {
                     condtionList.Add(currentcondtion);
-                    String randomBeh = generateRadomBehavior();
-                    behaviorList.Add(randomBeh);
+                    behaviorList.Add(generateRadomBehavior());
                     conditionIndex++;
                 }
 
@@ -221,8 +220,7 @@ namespace UnityStandardAssets._2D
             {
                 // New surroundings get a random 4 to 9 letter gene, used from the next frame.
                 condtionList.Add(currentcondtion);
-                String randomBeh = generateRadomBehavior();
-                behaviorList.Add(randomBeh);
+                behaviorList.Add(generateRadomBehavior());
                 conditionIndex++;
             }
 

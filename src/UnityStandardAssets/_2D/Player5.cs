@@ -187,23 +187,22 @@ namespace UnityStandardAssets._2D
             {
                 if (condtionList.Contains(currentcondtion))
                 {
-                    int a = condtionList.IndexOf(currentcondtion);
+                    int index = condtionList.IndexOf(currentcondtion);
                     if (currentcondtion != previous_condition)
                     {
                         previous_condition = currentcondtion;
-                        PlayerBehaviorGene = (string)behaviorList[a];
+                        PlayerBehaviorGene = behaviorList[index];
                         behaviorSequence = 0;
                     }
                     else
                     {
-                        PlayerBehaviorGene = (string)behaviorList[a];
+                        PlayerBehaviorGene = behaviorList[index];
                     }
                 }
                 else
                 {
                     condtionList.Add(currentcondtion);
-                    string b = generateRadomBehavior();
-                    behaviorList.Add(b);
+                    behaviorList.Add(generateRadomBehavior());
                     conditionIndex = conditionIndex + 1;
                 }
             }
@@ -212,18 +211,18 @@ namespace UnityStandardAssets._2D
             // here and take effect on the next frame, when the lookup finds them.
             if (condtionList.Contains(currentcondtion))
             {
-                int a = condtionList.IndexOf(currentcondtion);
+                int index = condtionList.IndexOf(currentcondtion);
                 // Playback restarts at the first action only when the situation changes. Staying
                 // in the same situation keeps the current position in the string.
                 if (currentcondtion != previous_condition)
                 {
                     previous_condition = currentcondtion;
-                    PlayerBehaviorGene = (string)behaviorList[a];
+                    PlayerBehaviorGene = behaviorList[index];
                     behaviorSequence = 0;
                 }
                 else
                 {
-                    PlayerBehaviorGene = (string)behaviorList[a];
+                    PlayerBehaviorGene = behaviorList[index];
                 }
             }
             else
@@ -231,8 +230,7 @@ namespace UnityStandardAssets._2D
                 // Both lists must grow together, or the index lookup above reads the wrong action
                 // or runs past the end.
                 condtionList.Add(currentcondtion);
-                string b = generateRadomBehavior();
-                behaviorList.Add(b);
+                behaviorList.Add(generateRadomBehavior());
                 conditionIndex = conditionIndex + 1;
             }
         }

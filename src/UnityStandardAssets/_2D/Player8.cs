@@ -204,8 +204,7 @@ namespace UnityStandardAssets._2D
                     // condtionList and behaviorList are parallel: index i of one always pairs with
                     // index i of the other, so both must be added to together.
                     condtionList.Add(currentcondtion);
-                    string temp = generateRadomBehavior();
-                    behaviorList.Add(temp);
+                    behaviorList.Add(generateRadomBehavior());
                     conditionIndex++;
                 }
             }
@@ -229,8 +228,7 @@ namespace UnityStandardAssets._2D
                 // A new key does not change PlayerBehaviorGene this frame; the next frame finds it
                 // in the list and switches to its string.
                 condtionList.Add(currentcondtion);
-                string temp = generateRadomBehavior();
-                behaviorList.Add(temp);
+                behaviorList.Add(generateRadomBehavior());
                 conditionIndex++;
             }
         }

@@ -201,8 +201,7 @@ namespace UnityStandardAssets._2D
                     // Lists are parallel by index, so an add to one must always be paired with an
                     // add to the other.
                     condtionList.Add(currentcondtion);
-                    string temp = generateRadomBehavior();
-                    behaviorList.Add(temp);
+                    behaviorList.Add(generateRadomBehavior());
                     conditionIndex++;
                 }
             }
@@ -226,8 +225,7 @@ namespace UnityStandardAssets._2D
                 // New key only takes effect next frame, when the lookup finds it and loads its
                 // string.
                 condtionList.Add(currentcondtion);
-                string temp = generateRadomBehavior();
-                behaviorList.Add(temp);
+                behaviorList.Add(generateRadomBehavior());
                 conditionIndex++;
             }
         }
