@@ -196,9 +196,9 @@ public class CA : MonoBehaviour {
 			prev_player_states[id] = 1;
 			int available_neighbour = id + 1;
 			// The search wraps within 0..8, e.g. id 8 starts at index 0.
-			available_neighbour =(int)Mathf.Repeat((float)available_neighbour,9.0f);
+			available_neighbour =(int)Mathf.Repeat(available_neighbour,9.0f);
 			// Skips dead directions and C, which never counts, until a live one is found.
-			for (; player_states[available_neighbour] == 0 || available_neighbour == (int)Direction.C;available_neighbour++, available_neighbour =(int)Mathf.Repeat((float)available_neighbour,9.0f)) 
+			for (; player_states[available_neighbour] == 0 || available_neighbour == (int)Direction.C;available_neighbour++, available_neighbour =(int)Mathf.Repeat(available_neighbour,9.0f)) 
 			{
 			}
 			dir_weights[available_neighbour] += 1;

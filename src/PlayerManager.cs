@@ -113,15 +113,15 @@ public class PlayerManager : MonoBehaviour {
 		// no new generation is ever spawned.
 		if (count_death == 9) {
 			// All nine spawn at the same start point.
-			Ptlayer1 = Instantiate(Player1, new Vector3(-5,0.3f,0), Quaternion.identity) as GameObject;
-			Ptlayer2 = Instantiate(Player2, new Vector3(-5,0.3f,0), Quaternion.identity) as GameObject;
-			Ptlayer3 = Instantiate(Player3, new Vector3(-5,0.3f,0), Quaternion.identity) as GameObject;
-			Ptlayer4 = Instantiate(Player4, new Vector3(-5,0.3f,0), Quaternion.identity) as GameObject;
-			Ptlayer5 = Instantiate(Player5, new Vector3(-5,0.3f,0), Quaternion.identity) as GameObject;
-			Ptlayer6 = Instantiate(Player6, new Vector3(-5,0.3f,0), Quaternion.identity) as GameObject;
-			Ptlayer7 = Instantiate(Player7, new Vector3(-5,0.3f,0), Quaternion.identity) as GameObject;
-			Ptlayer8 = Instantiate(Player8, new Vector3(-5,0.3f,0), Quaternion.identity) as GameObject;
-			Ptlayer9 = Instantiate(Player9, new Vector3(-5,0.3f,0), Quaternion.identity) as GameObject;
+			Ptlayer1 = Instantiate(Player1, new Vector3(-5,0.3f,0), Quaternion.identity);
+			Ptlayer2 = Instantiate(Player2, new Vector3(-5,0.3f,0), Quaternion.identity);
+			Ptlayer3 = Instantiate(Player3, new Vector3(-5,0.3f,0), Quaternion.identity);
+			Ptlayer4 = Instantiate(Player4, new Vector3(-5,0.3f,0), Quaternion.identity);
+			Ptlayer5 = Instantiate(Player5, new Vector3(-5,0.3f,0), Quaternion.identity);
+			Ptlayer6 = Instantiate(Player6, new Vector3(-5,0.3f,0), Quaternion.identity);
+			Ptlayer7 = Instantiate(Player7, new Vector3(-5,0.3f,0), Quaternion.identity);
+			Ptlayer8 = Instantiate(Player8, new Vector3(-5,0.3f,0), Quaternion.identity);
+			Ptlayer9 = Instantiate(Player9, new Vector3(-5,0.3f,0), Quaternion.identity);
 
 			// Must run after instantiating and before the SendMessage calls, since it replaces the
 			// behavior lists that are sent out.

@@ -153,13 +153,13 @@ public class spawn : MonoBehaviour {
 
 				//spawn level or kill
 				if (Random.value < killProb) {
-					g = (GameObject)Instantiate (spawnObjects[0], gameObject.transform.position, Quaternion.identity);
+					g = Instantiate (spawnObjects[0], gameObject.transform.position, Quaternion.identity);
 					newpos = gameObject.transform.position;
 					newpos += new Vector3 ((g.GetComponentInChildren<Collider2D> ().bounds.size.x * (1 - (Random.Range (-widthVariant, widthVariant)))), Random.Range (-heightVariant, heightVariant), 0f);
 					generatedLevel.Add (g);
 					gameObject.transform.position = newpos;
 				} else {
-					g = (GameObject)Instantiate (spawnObjects[1], gameObject.transform.position, Quaternion.identity);
+					g = Instantiate (spawnObjects[1], gameObject.transform.position, Quaternion.identity);
 					newpos = gameObject.transform.position;
 					newpos += new Vector3 ((g.GetComponentInChildren<Collider2D> ().bounds.size.x * (1 - (Random.Range (-widthVariant, widthVariant)))), Random.Range (-heightVariant, heightVariant), 0f);
 					generatedLevel.Add (g);
@@ -171,7 +171,7 @@ public class spawn : MonoBehaviour {
 			case 'b':
 				//spawn platform
 
-				g = (GameObject)Instantiate(spawnObjects[1], gameObject.transform.position, Quaternion.identity);
+				g = Instantiate(spawnObjects[1], gameObject.transform.position, Quaternion.identity);
 				newpos = gameObject.transform.position;
 				newpos += new Vector3((g.GetComponentInChildren<Collider2D>().bounds.size.x * (1 - (Random.Range(-widthVariant, widthVariant)))), Random.Range(-heightVariant, heightVariant), 0f);
 				generatedLevel.Add(g);
@@ -180,7 +180,7 @@ public class spawn : MonoBehaviour {
 			
 			case 'c':
 				//platform on top of platform
-				g = (GameObject)Instantiate(spawnObjects[2], gameObject.transform.position, Quaternion.identity);
+				g = Instantiate(spawnObjects[2], gameObject.transform.position, Quaternion.identity);
 				newpos = gameObject.transform.position;
 				// Raises the next piece by 2.66; 'd' raises by 5, while 'f' and 'h' drop by 5 and
 				// 2.66.
@@ -193,7 +193,7 @@ public class spawn : MonoBehaviour {
 			case 'd':
 				//platform on 2 other platforms
 
-				g = (GameObject)Instantiate (spawnObjects[3], gameObject.transform.position, Quaternion.identity);
+				g = Instantiate (spawnObjects[3], gameObject.transform.position, Quaternion.identity);
 				newpos = gameObject.transform.position;
 				newpos += new Vector3 ((g.GetComponentInChildren<Collider2D> ().bounds.size.x * (1 - (Random.Range (-widthVariant, widthVariant)))), 5f + Random.Range (-heightVariant, heightVariant), 0f);
 				generatedLevel.Add (g);
@@ -204,7 +204,7 @@ public class spawn : MonoBehaviour {
 			case 'e':
 				//moving platform
 
-				g = (GameObject)Instantiate (spawnObjects[4], gameObject.transform.position, Quaternion.identity);
+				g = Instantiate (spawnObjects[4], gameObject.transform.position, Quaternion.identity);
 				newpos = gameObject.transform.position;
 				newpos += new Vector3 ((g.GetComponentInChildren<Collider2D> ().bounds.size.x * (1 - (Random.Range (-widthVariant, widthVariant)))), Random.Range (-heightVariant, heightVariant), 0f);
 				generatedLevel.Add (g);
@@ -213,7 +213,7 @@ public class spawn : MonoBehaviour {
 
 			case 'f':
 				//gap after step
-				g = (GameObject)Instantiate(spawnObjects[5], gameObject.transform.position, Quaternion.identity);
+				g = Instantiate(spawnObjects[5], gameObject.transform.position, Quaternion.identity);
 				newpos = gameObject.transform.position;
 				newpos += new Vector3((g.GetComponentInChildren<Collider2D>().bounds.size.x * (1 - (Random.Range(-widthVariant, widthVariant)))), Random.Range(-heightVariant, heightVariant) - 5f, 0f);
 				generatedLevel.Add(g);
@@ -222,7 +222,7 @@ public class spawn : MonoBehaviour {
 			
 			case 'h':
 				//platform two levels up
-				g = (GameObject)Instantiate(spawnObjects[6], gameObject.transform.position, Quaternion.identity);
+				g = Instantiate(spawnObjects[6], gameObject.transform.position, Quaternion.identity);
 				newpos = gameObject.transform.position;
 				newpos += new Vector3((g.GetComponentInChildren<Collider2D>().bounds.size.x * (1 - (Random.Range(-widthVariant, widthVariant)))), Random.Range(-heightVariant, heightVariant) - 2.66f, 0f);
 				generatedLevel.Add(g);
@@ -246,11 +246,11 @@ public class spawn : MonoBehaviour {
 		}
 
 		//instantiate goal
-		GameObject e = (GameObject)Instantiate(endPoint, gameObject.transform.position, Quaternion.identity);
+		GameObject e = Instantiate(endPoint, gameObject.transform.position, Quaternion.identity);
 		generatedLevel.Add(e);
 		// The collider is as wide as the level plus 50 and is centered on half the final x. A
 		// final x of 40 gives width 90 spanning -25 to 65.
-		kill = (GameObject)Instantiate(killZone, new Vector3(0, -10, 0), Quaternion.identity);
+		kill = Instantiate(killZone, new Vector3(0, -10, 0), Quaternion.identity);
 		kill.GetComponent<BoxCollider2D>().size = new Vector2(gameObject.transform.position.x + 50, 5);
 		kill.GetComponent<BoxCollider2D>().offset = new Vector2(gameObject.transform.position.x/2, -15);
 		kill.tag = "Fallen";

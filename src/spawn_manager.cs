@@ -17,14 +17,14 @@ public class Spawn_Manager : MonoBehaviour {
 		for (int i = 0; i < square_num; i++) 
 		{
 			// Squares are spaced 0.8 apart along x at height 1, e.g. i=2 gives x=1.6.
-			element s = Instantiate (SquPrefab,new Vector3(i*0.8f,1f,0.0f),Quaternion.identity) as element;
+			element s = Instantiate (SquPrefab,new Vector3(i*0.8f,1f,0.0f),Quaternion.identity);
 			// The instance ID suffix gives every spawned piece a distinct name.
 			s.name = "squ"+ s.GetInstanceID ();
 		}
 
 		for (int i = 0; i < triangle_num; i++) 
 		{
-			element t = Instantiate (TriPrefab,new Vector3(i*0.6f,0.5f,0.0f),Quaternion.identity) as element;
+			element t = Instantiate (TriPrefab,new Vector3(i*0.6f,0.5f,0.0f),Quaternion.identity);
 			t.name = "tri"+ t.GetInstanceID ();
 		}
 	}
