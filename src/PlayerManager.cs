@@ -92,15 +92,15 @@ public class PlayerManager : MonoBehaviour {
 	/// Handles to the spawned copies; the public Player1..Player9 fields are only the templates
 	/// they are cloned from.
 	/// </summary>
-	GameObject Ptlayer1;
-	GameObject Ptlayer2;
-	GameObject Ptlayer3;
-	GameObject Ptlayer4;
-	GameObject Ptlayer5;
-	GameObject Ptlayer6;
-	GameObject Ptlayer7;
-	GameObject Ptlayer8;
-	GameObject Ptlayer9;
+	GameObject spawnedPlayer1;
+	GameObject spawnedPlayer2;
+	GameObject spawnedPlayer3;
+	GameObject spawnedPlayer4;
+	GameObject spawnedPlayer5;
+	GameObject spawnedPlayer6;
+	GameObject spawnedPlayer7;
+	GameObject spawnedPlayer8;
+	GameObject spawnedPlayer9;
 
 	// Use this for initialization
 	void Start () {
@@ -113,48 +113,48 @@ public class PlayerManager : MonoBehaviour {
 		// no new generation is ever spawned.
 		if (count_death == 9) {
 			// All nine spawn at the same start point.
-			Ptlayer1 = Instantiate(Player1, new Vector3(-5,0.3f,0), Quaternion.identity);
-			Ptlayer2 = Instantiate(Player2, new Vector3(-5,0.3f,0), Quaternion.identity);
-			Ptlayer3 = Instantiate(Player3, new Vector3(-5,0.3f,0), Quaternion.identity);
-			Ptlayer4 = Instantiate(Player4, new Vector3(-5,0.3f,0), Quaternion.identity);
-			Ptlayer5 = Instantiate(Player5, new Vector3(-5,0.3f,0), Quaternion.identity);
-			Ptlayer6 = Instantiate(Player6, new Vector3(-5,0.3f,0), Quaternion.identity);
-			Ptlayer7 = Instantiate(Player7, new Vector3(-5,0.3f,0), Quaternion.identity);
-			Ptlayer8 = Instantiate(Player8, new Vector3(-5,0.3f,0), Quaternion.identity);
-			Ptlayer9 = Instantiate(Player9, new Vector3(-5,0.3f,0), Quaternion.identity);
+			spawnedPlayer1 = Instantiate(Player1, new Vector3(-5,0.3f,0), Quaternion.identity);
+			spawnedPlayer2 = Instantiate(Player2, new Vector3(-5,0.3f,0), Quaternion.identity);
+			spawnedPlayer3 = Instantiate(Player3, new Vector3(-5,0.3f,0), Quaternion.identity);
+			spawnedPlayer4 = Instantiate(Player4, new Vector3(-5,0.3f,0), Quaternion.identity);
+			spawnedPlayer5 = Instantiate(Player5, new Vector3(-5,0.3f,0), Quaternion.identity);
+			spawnedPlayer6 = Instantiate(Player6, new Vector3(-5,0.3f,0), Quaternion.identity);
+			spawnedPlayer7 = Instantiate(Player7, new Vector3(-5,0.3f,0), Quaternion.identity);
+			spawnedPlayer8 = Instantiate(Player8, new Vector3(-5,0.3f,0), Quaternion.identity);
+			spawnedPlayer9 = Instantiate(Player9, new Vector3(-5,0.3f,0), Quaternion.identity);
 
 			// Must run after instantiating and before the SendMessage calls, since it replaces the
 			// behavior lists that are sent out.
 			Mutate();
 
-			Ptlayer1.SendMessage("PlayerB", Player1behaviorList);
+			spawnedPlayer1.SendMessage("PlayerB", Player1behaviorList);
 			// Every player gets its own copy of the best player's condition list, beside its own
 			// mutated behavior list, so that the keys one player records stay its own.
-			Ptlayer1.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
+			spawnedPlayer1.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
-			Ptlayer2.SendMessage("PlayerB", Player2behaviorList);
-			Ptlayer2.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
+			spawnedPlayer2.SendMessage("PlayerB", Player2behaviorList);
+			spawnedPlayer2.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
-			Ptlayer3.SendMessage("PlayerB", Player3behaviorList);
-			Ptlayer3.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
+			spawnedPlayer3.SendMessage("PlayerB", Player3behaviorList);
+			spawnedPlayer3.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
-			Ptlayer4.SendMessage("PlayerB", Player4behaviorList);
-			Ptlayer4.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
+			spawnedPlayer4.SendMessage("PlayerB", Player4behaviorList);
+			spawnedPlayer4.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
-			Ptlayer5.SendMessage("PlayerB", Player5behaviorList);
-			Ptlayer5.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
+			spawnedPlayer5.SendMessage("PlayerB", Player5behaviorList);
+			spawnedPlayer5.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
-			Ptlayer6.SendMessage("PlayerB", Player6behaviorList);
-			Ptlayer6.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
+			spawnedPlayer6.SendMessage("PlayerB", Player6behaviorList);
+			spawnedPlayer6.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
-			Ptlayer7.SendMessage("PlayerB", Player7behaviorList);
-			Ptlayer7.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
+			spawnedPlayer7.SendMessage("PlayerB", Player7behaviorList);
+			spawnedPlayer7.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
-			Ptlayer8.SendMessage("PlayerB", Player8behaviorList);
-			Ptlayer8.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
+			spawnedPlayer8.SendMessage("PlayerB", Player8behaviorList);
+			spawnedPlayer8.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
-			Ptlayer9.SendMessage("PlayerB", Player9behaviorList);
-			Ptlayer9.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
+			spawnedPlayer9.SendMessage("PlayerB", Player9behaviorList);
+			spawnedPlayer9.SendMessage("PlayerC", new List<string>(BestPlayerCondtion));
 
 
 			// Refreshes the camera's cached player array so keys 1-9 point at the new objects.
