@@ -122,8 +122,7 @@ public class CA : MonoBehaviour {
       int y = Random.Range(0, height);
       // Flips the pending value: 0 becomes 1 (birth), 1 becomes 0, and -1 becomes 2, which the
       // apply step treats as no change.
-      float q = 1 - world[x,y,1];
-      world[x,y,1] = q;
+      world[x,y,1] = 1 - world[x,y,1];
     }
 
 }

@@ -307,9 +307,8 @@ public class PlayerManager : MonoBehaviour {
 		string mutationBehaviorCD = generateRadomBehaviorJumpMore ();
 		string mutationBehaviorPD = generateRadomBehaviorJumpMore ();
 
-		List<string> newBehaviorList = new List<string> ();
 		// The copy keeps the parent list, which the other children still use, from being edited.
-		newBehaviorList = new List<string> (finessB);
+		List<string> newBehaviorList = new List<string> (finessB);
 
 		// An index at or above the list's count makes RemoveAt throw ArgumentOutOfRangeException.
 		if (PD >= 0) {

@@ -393,9 +393,7 @@ namespace UnityStandardAssets._2D
             // Range(0, Length) never appends at the end; an empty s gives index 0.
             s = s.Insert(Random.Range(0, s.Length), tempBehavior);
 
-            tempBehavior = s;
-
-            return tempBehavior;
+            return s;
 
         }
 

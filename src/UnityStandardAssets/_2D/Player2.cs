@@ -340,8 +340,7 @@ namespace UnityStandardAssets._2D
             // The insert position excludes s.Length, so the letter never goes at the very end; an
             // empty s makes Range(0,0) return 0.
             s = s.Insert(UnityEngine.Random.Range(0, s.Length), A);
-            A = s;
-            return A;
+            return s;
         }
         /// <summary>
         /// Hands the learned lists, distance and death-context indexes to the object tagged

@@ -314,8 +314,7 @@ namespace UnityStandardAssets._2D
             A += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
             // Never inserts at the end; an empty string gets index 0.
             s = s.Insert(UnityEngine.Random.Range(0, s.Length), A);
-            A = s;
-            return A;
+            return s;
         }
         /// <summary>
         /// Hands the lists by reference, distance and death indexes to PlayerManager, reports 2 to

@@ -350,8 +350,7 @@ namespace UnityStandardAssets._2D
             // The insert position runs from 0 to Length-1, so the character is never appended at
             // the end.
             s = s.Insert(Random.Range(0, s.Length), temp);
-            temp = s;
-            return temp;
+            return s;
 
         }
 

@@ -330,8 +330,7 @@ namespace UnityStandardAssets._2D
             // Inserts before a random index in 0..Length-1, so the new action never goes at the
             // end; an empty s makes Range(0, 0) return 0, so it still inserts.
             s = s.Insert(UnityEngine.Random.Range(0, s.Length), temp);
-            temp = s;
-            return temp;
+            return s;
         }
 
         public void playerDeath(int way)

@@ -322,8 +322,7 @@ namespace UnityStandardAssets._2D
             temp += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
             // Index is drawn from 0..Length-1, so the insert never appends at the end.
             s = s.Insert(UnityEngine.Random.Range(0, s.Length), temp);
-            temp = s;
-            return temp;
+            return s;
         }
 
 
