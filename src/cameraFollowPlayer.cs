@@ -7,7 +7,7 @@ using UnityStandardAssets._2D;
 /// </summary>
 public class cameraFollowPlayer : MonoBehaviour {
 
-	GameObject playert;
+	GameObject player;
 
 	float duration = 2.0f;
 	Vector3 current;
@@ -78,9 +78,9 @@ public class cameraFollowPlayer : MonoBehaviour {
 			gameObject.transform.position = current;
 			previous = current;
 		} else {
-			playert = GameObject.FindGameObjectWithTag ("Player");
-			if (playert != null) {
-				current = playert.transform.position - (Vector3.forward * 5);
+			player = GameObject.FindGameObjectWithTag ("Player");
+			if (player != null) {
+				current = player.transform.position - (Vector3.forward * 5);
 				if (previous.x != current.x) {
 					// Vector3.Lerp clamps t to 1, so with duration 2.0 this jumps straight to
 					// current instead of easing.

@@ -301,20 +301,20 @@ namespace UnityStandardAssets._2D
         }
         public String generateRadomBehavior()
         {
-            String A = string.Empty;
+            String behavior = string.Empty;
             // Range(int,int) excludes the upper bound, so genes are 4 to 9 letters long.
             int behaviorLength = UnityEngine.Random.Range(4, 10);
            
             for (int d = 0; d <behaviorLength; d++)
             {
-                A += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
+                behavior += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
             }
 
-            return A;
+            return behavior;
         }
         public String generateRadomBehaviorJumpMore()
         {
-            String A = string.Empty;
+            String behavior = string.Empty;
             int behaviorLength = UnityEngine.Random.Range(4, 10);
 
             for (int d = 0; d < behaviorLength; d++)
@@ -322,24 +322,24 @@ namespace UnityStandardAssets._2D
                 int coin = UnityEngine.Random.Range(0, 2);
                 if (coin == 1)
                 {
-                    A += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
+                    behavior += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
                 }
                 else {
                     // Indexes 1 and 2 are 'd' and 's', so this branch never adds 'w'.
-                    A += alphabet[UnityEngine.Random.Range(1, 3)];
+                    behavior += alphabet[UnityEngine.Random.Range(1, 3)];
                 }
             }
 
-            return A;
+            return behavior;
         }
         public string randomOneChar(String s)
         {
-            String A = string.Empty;
+            String behavior = string.Empty;
 
-            A += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
+            behavior += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
             // The insert position excludes s.Length, so the letter never goes at the very end; an
             // empty s makes Range(0,0) return 0.
-            s = s.Insert(UnityEngine.Random.Range(0, s.Length), A);
+            s = s.Insert(UnityEngine.Random.Range(0, s.Length), behavior);
             return s;
         }
         /// <summary>

@@ -277,19 +277,19 @@ namespace UnityStandardAssets._2D
         }
         public String generateRadomBehavior()
         {
-            String A = string.Empty;
+            String behavior = string.Empty;
             int behaviorLength = UnityEngine.Random.Range(4, 10);
            
             for (int d = 0; d <behaviorLength; d++)
             {
-                A += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
+                behavior += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
             }
 
-            return A;
+            return behavior;
         }
         public String generateRadomBehaviorJumpMore()
         {
-            String A = string.Empty;
+            String behavior = string.Empty;
             int behaviorLength = UnityEngine.Random.Range(4, 10);
 
             for (int d = 0; d < behaviorLength; d++)
@@ -297,23 +297,23 @@ namespace UnityStandardAssets._2D
                 int coin = UnityEngine.Random.Range(0, 2);
                 if (coin == 1)
                 {
-                    A += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
+                    behavior += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
                 }
                 else {
                     // Indexes 1 and 2 give 'd' or 's', never 'w'.
-                    A += alphabet[UnityEngine.Random.Range(1, 3)];
+                    behavior += alphabet[UnityEngine.Random.Range(1, 3)];
                 }
             }
 
-            return A;
+            return behavior;
         }
         public string randomOneChar(String s)
         {
-            String A = string.Empty;
+            String behavior = string.Empty;
 
-            A += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
+            behavior += alphabet[UnityEngine.Random.Range(0, alphabet.Length)];
             // Never inserts at the end; an empty string gets index 0.
-            s = s.Insert(UnityEngine.Random.Range(0, s.Length), A);
+            s = s.Insert(UnityEngine.Random.Range(0, s.Length), behavior);
             return s;
         }
         /// <summary>
