@@ -253,17 +253,17 @@ namespace UnityStandardAssets._2D
             {
            if ( condtionList.Contains(currentcondtion))
             {
-                int conditionIndex = condtionList.IndexOf(currentcondtion);
+                int index = condtionList.IndexOf(currentcondtion);
                 if ( currentcondtion != previous_condition)
                     {
                       previous_condition = currentcondtion;
-                      PlayerBehaviorGene = behaviorList[conditionIndex];
+                      PlayerBehaviorGene = behaviorList[index];
                     behaviorSequence = 0;
                     }
                 else
                 {
 
-                    PlayerBehaviorGene = behaviorList[conditionIndex];
+                    PlayerBehaviorGene = behaviorList[index];
                 }
             }
             else
@@ -277,11 +277,11 @@ namespace UnityStandardAssets._2D
             {
                 // condtionList and behaviorList stay parallel: entry i of one pairs with entry i
                 // of the other.
-                int conditionIndex = condtionList.IndexOf(currentcondtion);
+                int index = condtionList.IndexOf(currentcondtion);
                 if ( currentcondtion != previous_condition)
                 {
                     previous_condition = currentcondtion;
-                    PlayerBehaviorGene = behaviorList[conditionIndex];
+                    PlayerBehaviorGene = behaviorList[index];
                     // A new condition restarts its gene from the first character; an unchanged one
                     // keeps its position.
                     behaviorSequence = 0;
@@ -289,7 +289,7 @@ namespace UnityStandardAssets._2D
                 else
                 {
 
-                    PlayerBehaviorGene = behaviorList[conditionIndex];
+                    PlayerBehaviorGene = behaviorList[index];
                 }
             }
             else
